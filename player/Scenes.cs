@@ -2,6 +2,7 @@
 // inspector values and the buttons that the typed lines press.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -19,8 +20,8 @@ public static class Scenes
 		registered = true;
 		SceneManager.Add("entrance", Entrance);
 		SceneManager.Add("playScene", PlayScene);
-		SceneManager.Add("__EditModeScene3", null);
-		SceneManager.Add("settings", null);
+		SceneManager.Add("__EditModeScene3", Match);
+		SceneManager.Add("settings", Settings);
 		SceneManager.Add("Loading", Loading);
 		SceneManager.Add("lobby", null);
 		SceneManager.Add("OnlineScene", null);
@@ -113,5 +114,177 @@ public static class Scenes
 		Clear();
 		Make("GameManager").AddComponent<GameManager>();
 		Make("_Loader").AddComponent<_Loader>();
+	}
+
+	static Sprite[] Sprites(string name, int count) =>
+		Enumerable.Range(0, count).Select(i => new Sprite { name = name + " " + i }).ToArray();
+
+	static void Settings()
+	{
+		Clear();
+		var colors = Make("colorManager").AddComponent<ColorManager>();
+		colors.ball = Make("ball").AddComponent<Image>();
+		colors.imgs = Sprites("skin", 9);
+		colors.scoreText = Label("score");
+		colors.tggle = Make("speed").AddComponent<Toggle>();
+		var group = new[] { colors.easy = Make("easy").AddComponent<Toggle>(), colors.normal = Make("normal").AddComponent<Toggle>(), colors.hard = Make("hard").AddComponent<Toggle>() };
+		foreach (var limit in new[] { 2500, 5000 })
+		{
+			var cover = Make("cover" + limit).AddComponent<DisableWithScore>();
+			cover.scoreLimit = limit;
+			cover.txt = Label("cover" + limit + "Text", parent: cover.gameObject);
+		}
+		var settings = Make("settingsManager").AddComponent<SettingsManager>();
+		Button("color", n => colors.changeColor((int)n));
+		foreach (var toggle in group)
+			Button(toggle.name, _ =>
+			{
+				foreach (var other in group)
+					other.isOn = other == toggle;
+			});
+		Button("speed", _ =>
+		{
+			colors.tggle.isOn = !colors.tggle.isOn;
+			colors.Speed();
+		});
+		Button("sensitivity", x => settings.Sensitivity(x));
+		Button("reset", _ => settings.ResetSensitivity());
+		Button("invert", _ => settings.InvertYAxis());
+		Button("back", _ => colors.Back());
+	}
+
+	// The match's board, hands and rules, shared by the match against the computer and the online one.
+	class Board
+	{
+		public MangalaControllerV2 player;
+		public AI computer;
+		public AISystem aiSystem;
+		public GameObject blocker;
+		public GameObject[] computersPits;
+		public GameObject[] computersOrder;
+	}
+
+	static GameObject Pit(string name, string facing, float x, float z, int holeNum, int forwardNum, bool playerHole, bool store, Sprite[][] skins)
+	{
+		var pit = Make(name, x, 0, z);
+		pit.tag = name;
+		var count = pit.AddComponent<ButtonCount>();
+		count.holeNum = holeNum;
+		count.count = store ? 0 : 4;
+		count.playerHole = playerHole;
+		count.lastHole = store;
+		count.lastHoleObject = holeNum;
+		count.tagg = facing;
+		count.forwardNum = forwardNum;
+		count.txt = pit.AddComponent<Text>();
+		count.image = pit.AddComponent<Image>();
+		(count.img, count.img2, count.img3, count.img4, count.img5) = (skins[0], skins[1], skins[2], skins[3], skins[4]);
+		(count.img6, count.img7, count.img8, count.img9, count.img10) = (skins[5], skins[6], skins[7], skins[8], skins[9]);
+		return pit;
+	}
+
+	static Board MakeBoard(bool online)
+	{
+		Clear();
+		var board = new Board();
+		var skins = Enumerable.Range(0, 10).Select(s => Sprites("skin" + s, 12)).ToArray();
+		// Pk faces A(5-k); the player's pits run left to right, the computer's right to left.
+		var p = new GameObject[7];
+		var a = new GameObject[7];
+		for (int k = 0; k < 6; k++)
+			p[k] = Pit("P" + k, "A" + (5 - k), -2.5f + k, -3f, k, 5 - k, true, false, skins);
+		p[6] = Pit("PS", "", 3.5f, -2.5f, 6, 0, true, true, skins);
+		for (int j = 0; j < 6; j++)
+			a[j] = Pit("A" + j, "P" + (5 - j), 2.5f - j, -2f, j, j, false, false, skins);
+		a[6] = Pit("AS", "", -3.5f, -2.5f, 6, 0, false, true, skins);
+		var playersOrder = p.Concat(a.Take(6)).ToArray();
+		playersOrder = playersOrder.Concat(playersOrder).ToArray();
+		var computersOrder = a.Concat(p.Take(6)).ToArray();
+		board.computersOrder = computersOrder = computersOrder.Concat(computersOrder).ToArray();
+		board.computersPits = a.Take(6).Reverse().ToArray();
+		var aiSystem = board.aiSystem = Make("AISystem").AddComponent<AISystem>();
+		foreach (var pit in p.Concat(a))
+			pit.GetComponent<ButtonCount>().aiSystem = aiSystem;
+
+		board.blocker = Make("blocker");
+		var fade = Make("fade").AddComponent<Image>();
+		var winDialog = Make("winDialog", active: false);
+		var chckWin = aiSystem.gameObject.AddComponent<CheckWin>();
+		var score = Make("score").AddComponent<Score>();
+		score.txt = Label("points", parent: winDialog);
+		score.OutcomeText = Label("outcome", parent: winDialog);
+		score.txtScore = Label("totalScore", parent: winDialog);
+		score.hole1 = p[6].GetComponent<ButtonCount>();
+		score.hole2 = a[6].GetComponent<ButtonCount>();
+		score.winDialog = winDialog;
+		score._isOnline = online;
+
+		var player = board.player = Make("playerHand", 0, 1, -3.25f).AddComponent<MangalaControllerV2>();
+		var computer = board.computer = Make("computerHand", 0, 1, -1.65f).AddComponent<AI>();
+		foreach (var hand in new MonoBehaviour[] { player, computer })
+		{
+			var animation = hand.gameObject.AddComponent<Animation>();
+			animation.AddClip("Take", 0.5f);
+			animation.AddClip("Drop", 0.5f);
+		}
+		(player.chckWin, player.image, player.aiSystem, player.blocker, player.winDialog) = (chckWin, fade, aiSystem, board.blocker, winDialog);
+		player.holeButtons = playersOrder;
+		player.positions = playersOrder.Select(o => o.transform).ToArray();
+		player.enemyHole = a[6].GetComponent<ButtonCount>();
+		player._isOnline = online;
+		(computer.chckWin, computer.image, computer.aiSystem, computer.blocker, computer.winDialog) = (chckWin, fade, aiSystem, board.blocker, winDialog);
+		computer.holeButtons = computersOrder;
+		computer.positions = computersOrder.Select(o => o.transform).ToArray();
+		computer.enemyHole = p[6].GetComponent<ButtonCount>();
+
+		aiSystem.playersHoles = playersOrder;
+		aiSystem.enemyHoles = computersOrder;
+		aiSystem.ai = computer;
+		aiSystem.online = online;
+		aiSystem.txt = Label("turn");
+		aiSystem.canPlay = true;
+		aiSystem.gameObject.AddComponent<FindZeroHole>();
+		aiSystem.gameObject.AddComponent<FindDouble>();
+		aiSystem.gameObject.AddComponent<FindLastHoleSix>();
+		aiSystem.gameObject.AddComponent<DefansiveDouble>();
+		aiSystem.gameObject.AddComponent<DefansiveZero>();
+		(chckWin.mangalaController, chckWin.ai, chckWin.score) = (player, computer, score);
+		Make("ball").AddComponent<Colors>().ball = Make("ballImage").AddComponent<Image>();
+		return board;
+	}
+
+	static void Match()
+	{
+		var board = MakeBoard(false);
+		var aim = Make("aiControl").AddComponent<AIControlMove>();
+		var enemy = aim.gameObject.AddComponent<EnemyTurnController>();
+		(aim.ai, aim.aiPlayer, aim.blocker, aim.checkBest) = (board.computer, board.player, board.blocker, enemy);
+		aim.txt = Label("turnText");
+		aim.rxt = Label("force");
+		aim.holes = board.computersPits;
+		aim.frontHoles = board.computersOrder;
+		(enemy.holes, enemy.aim, enemy.chckWin, enemy.ai, enemy.aiPlayer) = (board.computersOrder, aim, board.player.chckWin, board.computer, board.player);
+		enemy.txt = Label("clock");
+		board.player.aiControlMove = aim;
+		board.computer.acm = aim;
+		var tester = Make("tester").AddComponent<Tester>();
+		(tester.ctrl, tester.aim) = (board.player, aim);
+		var garanti = Make("garanti").AddComponent<Garanti>();
+		(garanti.ai, garanti.blocker, garanti.holes) = (board.computer, board.blocker, board.computersPits);
+		garanti.txt = Label("garantiText");
+		var changeValue = Make("changeValue").AddComponent<ChangeValue>();
+		changeValue.txt = Label("holeNumber");
+		Button("pit", n =>
+		{
+			board.player.Hole((int)n);
+			changeValue.HoleNumber((int)n);
+		});
+		Button("speed", _ =>
+		{
+			board.player.speed();
+			board.computer.speed();
+		});
+		Button("close", _ => board.player.closeDialog());
+		Button("retry", _ => board.player.Retry());
 	}
 }

@@ -44,6 +44,8 @@ public class MenuTests
 
 	[Theory]
 	[InlineData("menu", "entrance")]
+	[InlineData("settings", "settings")]
+	[InlineData("single", "__EditModeScene3")]
 	public void MenuButtonsLoadTheirScenes(string button, string scene)
 	{
 		Play.Open("playScene");

@@ -1,14 +1,17 @@
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the start program as a player would: a fresh run, a scene, typed lines.
 static class Play
 {
-	public static void Open(string scene = null)
+	// A fresh run; what is stored before it opens the scene.
+	public static void Open(string scene = null, System.Action stored = null)
 	{
 		Engine.Reset();
+		stored?.Invoke();
 		Program.Start(scene);
 	}
 
@@ -16,6 +19,14 @@ static class Play
 	{
 		foreach (var line in lines)
 			Program.Do(line);
+	}
+
+	// Runs frames until the condition holds, for at most a minute of game time.
+	public static void Until(System.Func<bool> done)
+	{
+		for (int frame = 0; frame < 3000 && !done(); frame++)
+			Engine.Step();
+		Assert.True(done());
 	}
 
 	public static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);

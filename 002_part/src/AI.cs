@@ -48,9 +48,8 @@ public class AI : MonoBehaviour {
 	public virtual void Start () {
         startPosition = transform.position;
         blocker.SetActive(false);
-        PlayerPrefs.SetInt("speed", 0);
         clicked = true;
-        if (PlayerPrefs.GetInt("speed") == 0)
+        if (PlayerPrefs.GetInt("speed") == 1)
         {
             _2xSpeed = true;
         }

@@ -39,13 +39,6 @@ public class AIControlMove : MonoBehaviour
     // Use this for initialization
     IEnumerator Start()
     {
-        // Random.Range with int bounds excludes the upper bound, so rndm is 0 or 1 and each side
-        // starts half the time.
-        rndm = UnityEngine.Random.Range(0, 2);
-        if (rndm == 0)
-            playersTurn = true;
-        else if (rndm == 1)
-            playersTurn = false;
         // Counts whole seconds without stopping; Update resets the count whenever anyone is moving
         // or it is the player's turn, so it measures how long the opponent has been idle on its
         // own turn.
@@ -63,6 +56,8 @@ public class AIControlMove : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
+        // The turn is the game's, set by the rules of both hands.
+        playersTurn = ai.aiSystem.playersTurn;
         if (PlayerPrefs.GetInt("Difficulty") == 2)
         {
             easy = true;
@@ -299,7 +294,7 @@ public class AIControlMove : MonoBehaviour
             buttonCount = holes[randm].GetComponent<ButtonCount>();
             if (buttonCount.count > 0)
             {
-                // Played index is mirrored (5 - randm) while forcePlay passes its index unchanged.
+                // holes runs in reverse, so the played index is mirrored (5 - randm).
                 ai.Hole(5 - randm);
                 break;
             }
@@ -321,7 +316,7 @@ public class AIControlMove : MonoBehaviour
 
                 if (buttonCount.count > 0)
                 {
-                    ai.Hole(randm2);
+                    ai.Hole(5 - randm2);
                     rxt.text = "FORCEPLAY!!";
                     Debug.Log("FORCEPLAY!!");
                     break;

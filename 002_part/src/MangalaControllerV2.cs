@@ -84,8 +84,7 @@ public class MangalaControllerV2 : MonoBehaviour
 		startPosition = base.transform.position;
 		blocker.SetActive(false);
 		clicked = true;
-		// GetInt returns 0 for a missing key, so double speed is on by default.
-		if (PlayerPrefs.GetInt("speed") == 0)
+		if (PlayerPrefs.GetInt("speed") == 1)
 		{
 			_2xSpeed = true;
 		}

@@ -69,8 +69,8 @@ public class Score : MonoBehaviour
         // though Update calls this every frame.
         if (endGame)
         {
-            // The saved total adds the raw difference times 100, e.g. 4 to 1 adds 300.
-            PlayerPrefs.SetInt("Score", (score + ((hole1.count - hole2.count) * 100)));
+            // The saved total adds the points shown, e.g. 4 to 1 at Difficulty 1 adds 150.
+            PlayerPrefs.SetInt("Score", (int)(score + ((hole1.count - hole2.count) * 100 * katsayi)));
             endGame = false;
             winDialog.SetActive(true);
         }

@@ -136,10 +136,9 @@ namespace UnityEngine
 				Engine.Report(e);
 				return false;
 			}
-			if (routine.Current is WaitForSeconds wait)
-				resumeAt = Time.time + wait.seconds;
-			else
-				resumeFrame = Engine.frame + 1;
+			var wait = routine.Current as WaitForSeconds;
+			resumeAt = Time.time + (wait?.seconds ?? 0);
+			resumeFrame = wait == null ? Engine.frame + 1 : 0;
 			return true;
 		}
 	}
