@@ -35,9 +35,11 @@ public static class Program
 		Engine.Step();
 	}
 
-	// One typed line: wait runs that much game time; anything else runs one frame after it.
+	// One typed line: wait runs that much game time; anything else runs one frame after it, and
+	// one more when it loaded a scene, so that the new scene has started.
 	public static void Do(string line)
 	{
+		var scene = Application.loadedLevelName;
 		var words = line.Trim().Split(' ', 2);
 		var rest = words.Length > 1 ? words[1] : "";
 		if (words[0] == "wait")
@@ -63,6 +65,8 @@ public static class Program
 		else
 			Console.Error.WriteLine("no button " + words[0] + " here");
 		Engine.Step();
+		if (Application.loadedLevelName != scene)
+			Engine.Step();
 	}
 
 	static void Print()

@@ -23,12 +23,12 @@ public static class Scenes
 		SceneManager.Add("__EditModeScene3", Match);
 		SceneManager.Add("settings", Settings);
 		SceneManager.Add("Loading", Loading);
-		SceneManager.Add("lobby", null);
-		SceneManager.Add("OnlineScene", null);
+		SceneManager.Add("lobby", Lobby);
+		SceneManager.Add("OnlineScene", OnlineScene);
 		SceneManager.Add("_Loader", Loader);
-		SceneManager.Add("history", null);
-		SceneManager.Add("howToPlay", null);
-		SceneManager.Add("classic", null);
+		SceneManager.Add("history", History);
+		SceneManager.Add("howToPlay", HowToPlay);
+		SceneManager.Add("classic", Classic);
 	}
 
 	static GameObject Make(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null, bool active = true)
@@ -249,7 +249,8 @@ public static class Scenes
 		aiSystem.gameObject.AddComponent<DefansiveDouble>();
 		aiSystem.gameObject.AddComponent<DefansiveZero>();
 		(chckWin.mangalaController, chckWin.ai, chckWin.score) = (player, computer, score);
-		Make("ball").AddComponent<Colors>().ball = Make("ballImage").AddComponent<Image>();
+		var ball = Make("ball");
+		ball.AddComponent<Colors>().ball = ball.AddComponent<Image>();
 		return board;
 	}
 
@@ -286,5 +287,88 @@ public static class Scenes
 		});
 		Button("close", _ => board.player.closeDialog());
 		Button("retry", _ => board.player.Retry());
+	}
+
+	static void Lobby()
+	{
+		Clear();
+		var network = Make("network").AddComponent<NetworkControll>();
+		network.networkV = network.gameObject.AddComponent<NetworkView>();
+		network.txt = Label("lobbyText");
+	}
+
+	static void OnlineScene()
+	{
+		var board = MakeBoard(true);
+		board.aiSystem.playersTurn = true;
+		board.aiSystem.playerCanPlay = true;
+		var warningDialog = board.aiSystem.warningDialog = Make("warningDialog", active: false);
+		board.player.gameController = board.player.gameObject;
+		board.player.gameObject.AddComponent<NetworkView>();
+		board.player.canPlayNowOnline = true;
+		var hint = Make("hint").AddComponent<HintArrow>();
+		hint.arrow = Make("arrow", active: false);
+		hint.glow = Make("glow").AddComponent<Image>();
+		var clock = Make("onlineClock").AddComponent<Clock>();
+		clock.txt = Label("clockText");
+		clock.waitingDialog = Make("waitingDialog", active: false);
+		var countDown = Make("countDown").AddComponent<CountDown>();
+		countDown.txt = Label("countDownText", "10:00");
+		countDown.minute = 10;
+		foreach (var (name, z, mine) in new[] { ("Player1", -6f, true), ("Player2", 4f, false) })
+		{
+			var player = Make(name, 0, 1, z);
+			player.tag = "Player";
+			player.AddComponent<NetworkView>().isMine = mine;
+			var label = Make(name + "Label", 0, 2, z, player);
+			label.AddComponent<TextMesh>();
+			label.AddComponent<DisplayNames>();
+		}
+		Button("pit", n => board.player.OnlineHole((int)n));
+		Button("yes", _ => board.aiSystem.WarningDialogYes());
+		Button("no", _ => board.aiSystem.WarningDialogNo());
+		Button("leave", _ => board.aiSystem.loadPlayScene());
+		Button("close", _ => board.player.closeDialogOnline());
+		Button("hinted", _ => hint.Hinted());
+	}
+
+	static void Page(string title)
+	{
+		Clear();
+		var page = Make("page");
+		page.AddComponent<Escape>();
+		var gezinti = page.AddComponent<Gezinti>();
+		Label("title", title);
+		Button("menu", _ => gezinti.playMenu());
+	}
+
+	static void History() => Page("Geçmiş");
+
+	static void HowToPlay() => Page("Nasıl Oynanır?");
+
+	static void Classic()
+	{
+		Clear();
+		var names = new[] { "P0", "P1", "P2", "P3", "P4", "P5", "PS", "A0", "A1", "A2", "A3", "A4", "A5" };
+		var holes = new Transform[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			var pit = Make(names[i], i < 6 ? -2.5f + i : i == 6 ? 3.5f : 8.5f - i, 0, i < 6 ? -3f : i == 6 ? -2.5f : -2f);
+			var count = pit.AddComponent<ButtonCount>();
+			count.count = i == 6 ? 0 : 4;
+			count.lastHole = true;
+			count.txt = pit.AddComponent<Text>();
+			holes[i] = pit.transform;
+		}
+		var hand = Make("hand", 0, 1, -4);
+		hand.AddComponent<Animation>().AddClip("Take", 0.5f);
+		var controller = hand.AddComponent<MangalaController>();
+		controller.holes = controller.positions = holes;
+		controller.startPos = Make("handRest", 0, 1, -4).transform;
+		controller.nextPlayerText = Label("nextPlayer");
+		controller.waitTime = 0.5f;
+		controller.currentHole = 1;
+		var pits = new Action[] { controller.firstHole, controller.secondHole, controller.thirdHole, controller.fourthtHole, controller.fifthHole, controller.sixthHole };
+		Button("pit", n => pits[(int)n - 1]());
 	}
 }

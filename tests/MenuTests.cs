@@ -46,6 +46,9 @@ public class MenuTests
 	[InlineData("menu", "entrance")]
 	[InlineData("settings", "settings")]
 	[InlineData("single", "__EditModeScene3")]
+	[InlineData("online", "lobby")]
+	[InlineData("history", "history")]
+	[InlineData("howto", "howToPlay")]
 	public void MenuButtonsLoadTheirScenes(string button, string scene)
 	{
 		Play.Open("playScene");

@@ -355,6 +355,13 @@ public class MangalaControllerV2 : MonoBehaviour
 		ntworkView.RPC("GetBoolean", RPCMode.AllBuffered, i);
 	}
 
+	[RPC]
+	public virtual void GetBoolean(int i)
+	{
+		// 1 lets OnlineHole play, 0 holds it.
+		canPlayNowOnline = i == 1;
+	}
+
 	public virtual void OnlineHole(int c)
 	{
 		if (canPlayNowOnline)

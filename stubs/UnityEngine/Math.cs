@@ -22,8 +22,6 @@ namespace UnityEngine
 		}
 
 		internal System.Numerics.Vector3 ToNumerics() => new System.Numerics.Vector3(x, y, z);
-
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Quaternion
