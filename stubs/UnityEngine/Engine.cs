@@ -190,7 +190,7 @@ namespace UnityEngine
 		static readonly System.Random random = new System.Random();
 
 		public static int Range(int min, int max) => random.Next(min, max);
-		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + random.Next(0, 1000001) / 1000000f * (max - min);
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static void RegisterHost(string gameType, string gameName)
 		{
-			Network.server = new HostData { gameType = gameType, connectedPlayers = 1 };
+			Network.server.gameType = gameType;
 			hosts.Add(Network.server);
 		}
 
@@ -61,7 +61,11 @@ namespace UnityEngine
 
 		public static void InitializeSecurity() { }
 
-		public static void InitializeServer(int connections, int listenPort, bool useNat) => Engine.Broadcast("OnServerInitialized");
+		public static void InitializeServer(int connections, int listenPort, bool useNat)
+		{
+			server = new HostData { connectedPlayers = 1 };
+			Engine.Broadcast("OnServerInitialized");
+		}
 
 		public static void Connect(HostData host)
 		{

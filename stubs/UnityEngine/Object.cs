@@ -12,16 +12,17 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		// Copies the component's object with all its components, at that place.
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
 		{
-			var source = original is Component c ? c.gameObject : (GameObject)(Object)original;
+			var source = original.gameObject;
 			var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var component in source.components)
 				if (component is not Transform)
 					copy.Attach((Component)component.MemberwiseClone());
-			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType().Name);
+			return copy.GetComponent<T>();
 		}
 	}
 
