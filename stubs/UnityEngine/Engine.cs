@@ -31,8 +31,8 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
-		// One frame: Start for the new behaviours, FixedUpdate, Update, due coroutines and invokes,
-		// then a scene load that was asked for.
+		// One frame: a scene load the host asked for, Start for the new behaviours, FixedUpdate,
+		// Update, due coroutines and invokes, then a scene load that the frame asked for.
 		public static void Step()
 		{
 			SceneManagement.SceneManager.LoadPending();
