@@ -219,8 +219,8 @@ public static class Scenes
 		score.winDialog = winDialog;
 		score._isOnline = online;
 
-		var player = board.player = Make("playerHand", 0, 1, -3.25f).AddComponent<MangalaControllerV2>();
-		var computer = board.computer = Make("computerHand", 0, 1, -1.65f).AddComponent<AI>();
+		var player = board.player = Make("playerHand", 0, 1, -3.35f).AddComponent<MangalaControllerV2>();
+		var computer = board.computer = Make("computerHand", 0, 1, -1.55f).AddComponent<AI>();
 		foreach (var hand in new MonoBehaviour[] { player, computer })
 		{
 			var animation = hand.gameObject.AddComponent<Animation>();

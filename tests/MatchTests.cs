@@ -126,16 +126,33 @@ public class MatchTests
 	[InlineData("one stone moves on", 4, new[] { 0, 0, 0, 0, 1, 4, 0 }, new[] { 0, 0, 0, 0, 0, 5, 0 }, false)]
 	[InlineData("last stone in the own store plays again", 3, new[] { 4, 4, 4, 4, 4, 4, 0 }, new[] { 4, 4, 4, 1, 5, 5, 1 }, true)]
 	[InlineData("an empty own pit facing stones takes both", 0, new[] { 3, 4, 0, 4, 4, 4, 0 }, new[] { 1, 5, 0, 4, 4, 4, 5 }, false)]
-	public void ThePlayersRules(string rule, int pit, int[] before, int[] after, bool playsAgain)
+	[InlineData("an empty own pit after a lap takes the facing pit with its lap stone", 4, new[] { 0, 0, 0, 0, 12, 2, 8 }, new[] { 1, 1, 0, 0, 1, 3, 11 }, false, new[] { 0, 0, 0, 0, 1, 0, 25 })]
+	public void ThePlayersRules(string rule, int pit, int[] before, int[] after, bool playsAgain, int[] computers = null)
 	{
 		OpenMatch(playerFirst: true);
-		SetBoard(before.Concat(new[] { 4, 4, 4, 4, 4, 4, 0 }).ToArray());
+		SetBoard(before.Concat(computers ?? new[] { 4, 4, 4, 4, 4, 4, 0 }).ToArray());
 		Play.Lines("pit " + pit);
 		Play.Until(PlayersMoveEnded);
 		Assert.True(after.SequenceEqual(Counts().Take(7)), rule);
 		Assert.Equal(playsAgain, Ai.playersTurn);
 		if (rule.StartsWith("an empty"))
 			Assert.Equal(0, Count("A3"));
+	}
+
+	[Fact]
+	public void AComputersMoveThatEndsOnThePlayersRowLeavesItsHandRestingAndItMovesAgain()
+	{
+		OpenMatch(true, () => PlayerPrefs.SetInt("Difficulty", 2));
+		// Either of its moves ends in P0.
+		SetBoard(0, 4, 4, 4, 4, 4, 0, 0, 0, 0, 0, 4, 3, 0);
+		GiveTheComputerTheTurn();
+		Play.Until(() => Ai.playersTurn);
+		Assert.Equal(1, Count("P0"));
+		Play.Until(() => !Play.Get<AI>("computerHand").moving);
+		Play.Lines("pit 1");
+		Play.Until(PlayersMoveEnded);
+		var computers = Counts().Skip(7).ToArray();
+		Play.Until(() => !Counts().Skip(7).SequenceEqual(computers));
 	}
 
 	[Fact]

@@ -277,7 +277,7 @@ public class MangalaControllerV2 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Capture chain: Rule21 empties the opposite hole, Rule22 moves its saved count into the
+	/// Capture chain: Rule21 empties the opposite hole, Rule22 moves its count into the
 	/// store, and Rule23 returns home and resets every rule flag.
 	/// </summary>
 	public virtual IEnumerator Rule21(Transform pos)
@@ -293,6 +293,7 @@ public class MangalaControllerV2 : MonoBehaviour
 		}
 		base.GetComponent<Animation>().Play("Take");
 		counts = holeButtons[forwardHole].GetComponent<ButtonCount>();
+		forwardHoleCount = counts.count;
 		counts.count = 0;
 		StartCoroutine(Rule22(positions[6]));
 	}
