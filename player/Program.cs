@@ -24,7 +24,7 @@ public static class Program
 		}
 	}
 
-	// Opens scene 0, or the scene named, and runs its first frame.
+	// Opens scene 0, or the scene named, and runs its first frames.
 	public static void Start(string scene)
 	{
 		Scenes.Register();
@@ -33,21 +33,18 @@ public static class Program
 		else
 			SceneManager.LoadScene(scene);
 		Engine.Step();
+		Settle("");
 	}
 
-	// One typed line: wait runs that much game time; anything else runs one frame after it, and
-	// one more when it loaded a scene, so that the new scene has started.
+	// One typed line: wait runs that much game time; anything else runs one frame after it.
 	public static void Do(string line)
 	{
 		var scene = Application.loadedLevelName;
 		var words = line.Trim().Split(' ', 2);
 		var rest = words.Length > 1 ? words[1] : "";
 		if (words[0] == "wait")
-		{
 			Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
-			return;
-		}
-		if (words[0] == "key")
+		else if (words[0] == "key")
 			Input.Press(Enum.Parse<KeyCode>(rest));
 		else if (words[0] == "type")
 			Scenes.input.text = rest;
@@ -64,9 +61,19 @@ public static class Program
 		}
 		else
 			Console.Error.WriteLine("no button " + words[0] + " here");
-		Engine.Step();
-		if (Application.loadedLevelName != scene)
+		if (words[0] != "wait")
 			Engine.Step();
+		Settle(scene);
+	}
+
+	// While the last frames loaded a scene, one more frame, so that the scene shown has started.
+	static void Settle(string scene)
+	{
+		while (Application.loadedLevelName != scene)
+		{
+			scene = Application.loadedLevelName;
+			Engine.Step();
+		}
 	}
 
 	static void Print()

@@ -303,11 +303,13 @@ public static class Scenes
 		board.aiSystem.playersTurn = true;
 		board.aiSystem.playerCanPlay = true;
 		var warningDialog = board.aiSystem.warningDialog = Make("warningDialog", active: false);
+		warningDialog.AddComponent<Text>().text = "Oyundan çıkmak istiyor musunuz?";
 		board.player.gameController = board.player.gameObject;
 		board.player.gameObject.AddComponent<NetworkView>();
 		board.player.canPlayNowOnline = true;
 		var hint = Make("hint").AddComponent<HintArrow>();
 		hint.arrow = Make("arrow", active: false);
+		hint.arrow.AddComponent<Text>().text = "İpucu: oynamak için bir kuyuya dokunun";
 		hint.glow = Make("glow").AddComponent<Image>();
 		var clock = Make("onlineClock").AddComponent<Clock>();
 		clock.txt = Label("clockText");

@@ -91,7 +91,7 @@ public class MenuTests
 	public void LoaderWithAGameManagerLoadsSceneOne()
 	{
 		Play.Open("_Loader");
-		Engine.Step();
 		Assert.Equal("playScene", Play.Scene);
+		Assert.StartsWith("Oyuncu", Play.Get<InputField>("nameField").text);
 	}
 }

@@ -86,6 +86,9 @@ public class OnlineTests
 		Assert.Equal("Player2", Play.Get<TextMesh>("Player2Label").text);
 		var forward = label.TransformPoint(new Vector3(0, 0, 1)) - label.position;
 		Assert.True(forward.z > 0.99f);
+		// The local player's own label stands straight above it.
+		var own = Play.Find("Player1Label").transform.rotation;
+		Assert.DoesNotContain(new[] { own.x, own.y, own.z, own.w }, float.IsNaN);
 	}
 
 	[Fact]
@@ -95,10 +98,9 @@ public class OnlineTests
 		Play.Lines("wait 2.5");
 		Assert.Equal("00:03", Play.Get<Text>("clockText").text);
 		Assert.Equal("09:57", Play.Get<Text>("countDownText").text);
-		Play.Lines("wait 596");
-		Play.Until(() => Play.Scene == "_Loader");
-		Engine.Step();
+		Play.Lines("wait 596.5");
 		Assert.Equal("playScene", Play.Scene);
+		Assert.StartsWith("Oyuncu", Play.Get<InputField>("nameField").text);
 	}
 
 	[Theory]

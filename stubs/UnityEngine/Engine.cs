@@ -80,7 +80,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds - 0.0001f; t += Time.deltaTime)
+			for (int frames = (int)Math.Round(seconds / Time.deltaTime); frames > 0; frames--)
 				Step();
 		}
 
