@@ -24,7 +24,7 @@ public static class Program
 		}
 	}
 
-	// Opens scene 0, or the scene named, and runs its first frames.
+	// Opens scene 0, or the scene named, and runs its first frame, then Settle from no scene ("").
 	public static void Start(string scene)
 	{
 		Scenes.Register();
