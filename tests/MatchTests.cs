@@ -39,6 +39,15 @@ public class MatchTests
 		Ai.canPlay = true;
 	}
 
+	// At normal difficulty; AISystem's own search does not start, so only a forced move or a key plays.
+	static void TheComputersTurnWithItsSearchHeld(params int[] counts)
+	{
+		OpenMatch(true, () => PlayerPrefs.SetInt("Difficulty", 1));
+		SetBoard(counts);
+		Ai.playersTurn = false;
+		Ai.canPlay = false;
+	}
+
 	[Fact]
 	public void ThePlayersMoveAtTheStoredSpeedSowsOnePerPitShowsTheSkinAndPassesTheTurn()
 	{
@@ -127,6 +136,8 @@ public class MatchTests
 	[InlineData("last stone in the own store plays again", 3, new[] { 4, 4, 4, 4, 4, 4, 0 }, new[] { 4, 4, 4, 1, 5, 5, 1 }, true)]
 	[InlineData("an empty own pit facing stones takes both", 0, new[] { 3, 4, 0, 4, 4, 4, 0 }, new[] { 1, 5, 0, 4, 4, 4, 5 }, false)]
 	[InlineData("an empty own pit after a lap takes the facing pit with its lap stone", 4, new[] { 0, 0, 0, 0, 12, 2, 8 }, new[] { 1, 1, 0, 0, 1, 3, 11 }, false, new[] { 0, 0, 0, 0, 1, 0, 25 })]
+	[InlineData("a lap that ends in the own store plays again", 5, new[] { 1, 1, 1, 1, 1, 15, 0 }, new[] { 2, 2, 2, 2, 2, 2, 2 }, true)]
+	[InlineData("a lap that makes an opponent pit even takes it", 5, new[] { 1, 1, 1, 1, 1, 16, 0 }, new[] { 2, 2, 2, 2, 2, 2, 6 }, false, new[] { 2, 4, 4, 4, 4, 4, 0 })]
 	public void ThePlayersRules(string rule, int pit, int[] before, int[] after, bool playsAgain, int[] computers = null)
 	{
 		OpenMatch(playerFirst: true);
@@ -155,6 +166,21 @@ public class MatchTests
 		Play.Until(() => !Counts().Skip(7).SequenceEqual(computers));
 	}
 
+	[Theory]
+	[InlineData("a lap that ends in its store plays again", 15)]
+	[InlineData("a lap that makes the player's pit even takes it", 16)]
+	public void TheComputersLap(string rule, int stones)
+	{
+		OpenMatch(true, () => PlayerPrefs.SetInt("Difficulty", 2));
+		SetBoard(2, 4, 4, 4, 4, 4, 0, 0, 0, 0, 0, 0, stones, 0);
+		GiveTheComputerTheTurn();
+		Play.Until(() => Ai.playersTurn);
+		if (stones == 15)
+			Assert.False(Counts().Skip(7).Take(6).SequenceEqual(new[] { 1, 1, 1, 1, 1, 2 }), rule);
+		else
+			Assert.Equal(new[] { 0, 6 }, new[] { Count("P0"), Count("AS") });
+	}
+
 	[Fact]
 	public void AnOpponentPitMadeEvenIsCaptured()
 	{
@@ -168,14 +194,33 @@ public class MatchTests
 	[Fact]
 	public void AComputerIdleOnItsTurnIsMadeToPlayAPitThatHoldsStones()
 	{
-		OpenMatch(true, () => PlayerPrefs.SetInt("Difficulty", 1));
-		SetBoard(4, 4, 4, 4, 4, 4, 0, 3, 0, 0, 0, 0, 0, 0);
-		Ai.playersTurn = false;
-		Ai.canPlay = false;
+		TheComputersTurnWithItsSearchHeld(4, 4, 4, 4, 4, 4, 0, 3, 0, 0, 0, 0, 0, 0);
 		Play.Until(() => Ai.playersTurn);
 		Assert.Equal("FORCEPLAY!!", Play.Get<Text>("force").text);
 		Assert.Equal(new[] { 0, 1, 1, 0, 0, 0, 0, 5 }, Counts().Skip(6));
 		Assert.Equal(0, Count("P3"));
 		Assert.False(Play.Find("blocker").activeSelf);
+	}
+
+	[Fact]
+	public void KeyAOnAnEmptyPitMakesNoMove()
+	{
+		// Key A picks one of A0..A4; the forced move then plays A5.
+		TheComputersTurnWithItsSearchHeld(4, 4, 4, 4, 4, 4, 0, 0, 0, 0, 0, 0, 2, 0);
+		Play.Lines("key A");
+		Assert.False(Play.Find("blocker").activeSelf);
+		Play.Until(() => Count("AS") == 1);
+		Play.Lines("wait 3");
+		Assert.Equal(4, Count("P5"));
+	}
+
+	[Fact]
+	public void KeySMakesOneComputerMove()
+	{
+		// A0's two stones end in the empty A1 and take P4; A3's one stone would end in the empty A4.
+		TheComputersTurnWithItsSearchHeld(4, 4, 4, 4, 4, 4, 0, 2, 0, 4, 1, 0, 4, 0);
+		Play.Lines("key S");
+		Play.Until(() => Ai.playersTurn);
+		Assert.Equal(new[] { 4, 4, 4, 4, 0, 4, 0, 1, 0, 4, 1, 0, 4, 5 }, Counts());
 	}
 }

@@ -97,8 +97,8 @@ public class OnlineTests
 		Play.Open("OnlineScene");
 		Play.Lines("wait 2.5");
 		Assert.Equal("00:03", Play.Get<Text>("clockText").text);
-		Assert.Equal("09:57", Play.Get<Text>("countDownText").text);
-		Play.Lines("wait 596.5");
+		Assert.Equal("09:58", Play.Get<Text>("countDownText").text);
+		Play.Lines("wait 597.5");
 		Assert.Equal("playScene", Play.Scene);
 		Assert.StartsWith("Oyuncu", Play.Get<InputField>("nameField").text);
 	}
@@ -118,6 +118,9 @@ public class OnlineTests
 	[InlineData("sows one a pit", 3, new[] { 4, 4, 4, 4, 4, 4, 0, 4 }, new[] { 4, 4, 1, 5, 5, 5, 0, 4 }, "Sıra Rakipte")]
 	[InlineData("a lone last stone in an empty pit takes the facing pit", 2, new[] { 4, 1, 0, 4, 4, 4, 0, 4 }, new[] { 4, 0, 0, 4, 4, 4, 5, 0 }, "Sıra Rakipte")]
 	[InlineData("ending in the store plays again", 4, new[] { 4, 4, 4, 4, 4, 4, 0, 4 }, new[] { 4, 4, 4, 1, 5, 5, 1, 4 }, "Sıra Sende")]
+	[InlineData("ending on the last pit passes the turn", 6, new[] { 4, 4, 4, 4, 4, 8, 0, 4 }, new[] { 4, 4, 4, 4, 4, 1, 1, 5 }, "Sıra Rakipte")]
+	[InlineData("a lap goes on from the first pit", 6, new[] { 0, 4, 4, 4, 4, 9, 0, 4 }, new[] { 0, 4, 4, 4, 4, 1, 7, 5 }, "Sıra Rakipte")]
+	[InlineData("an empty pit does nothing", 3, new[] { 4, 1, 0, 4, 4, 4, 0, 4 }, new[] { 4, 1, 0, 4, 4, 4, 0, 4 }, "Sıra Rakipte")]
 	public void TheClassicBoard(string rule, int pit, int[] before, int[] after, string turn)
 	{
 		Play.Open("classic");

@@ -204,9 +204,8 @@ public class AI : MonoBehaviour {
 				else {
 
 					yield return new WaitForSeconds (GetComponent<Animation> () ["Drop"].length*Time.timeScale); 
-					// lastCountCount is passed before it is cleared, so Rule4 banks the landing
-					// pit's previous count plus the sown stone.
-					StartCoroutine (Rule4 (positions [6], lastCountCount));
+					// Rule4 banks the landing pit's count plus the sown stone.
+					StartCoroutine (Rule4 (positions [6], counts.count));
 					lastCountCount = 0;
 					counts.count = 0;
 				}
@@ -351,9 +350,9 @@ public class AI : MonoBehaviour {
 	public virtual void Hole(int currentHoleNumber) {
 		Debug.Log (currentHoleNumber);
 
-		// Hole is ignored while the hand is below z -1.7 or during the player's turn. The blocker
-		// stays on until a chain ends.
-		if (!moving && !aiSystem.playersTurn) {
+		// Hole is ignored while the hand is below z -1.7, during the player's turn or for an empty
+		// pit. The blocker stays on until a chain ends.
+		if (!moving && !aiSystem.playersTurn && holeButtons [currentHoleNumber].GetComponent<ButtonCount> ().count > 0) {
 			blocker.SetActive (true);
 			counts = holeButtons [currentHoleNumber].GetComponent<ButtonCount> ();
 
@@ -496,15 +495,24 @@ public class AI : MonoBehaviour {
 					rule4 = true;
 				}
 			}
+			if (lastHoleNumber > 19) {
+				// On the second lap the pit has already taken a stone, so an even count before the
+				// move ends even.
+				if (lastCountCount % 2 == 1) {
+					return;
+				} else {
+					rule4 = true;
+				}
+			}
 		}
 	}
 
 	// Rule 3
 	public virtual void Rule3() {
 	
-		// Ending in the store at 6 keeps the turn with the computer. Otherwise the turn goes to
-		// the player.
-		if (lastHoleNumber == 6) {
+		// Ending in the store at 6, or at 19 after a lap, keeps the turn with the computer.
+		// Otherwise the turn goes to the player.
+		if (lastHoleNumber == 6 || lastHoleNumber == 19) {
 			aiSystem.playersTurn = false;
 		} else {
 			aiSystem.playersTurn = true;

@@ -242,8 +242,8 @@ public class AIControlMove : MonoBehaviour
 
     /// <summary>
     /// From empty hole a, scans forward: the second hole is played if it holds 1 or 2 stones, any
-    /// other hole if its count equals its distance z. The search then always continues below a,
-    /// even after a move was made.
+    /// other hole if its count equals its distance z. The search continues below a only when no
+    /// move was made.
     /// </summary>
     public IEnumerator calculate(int a)
     {
@@ -263,7 +263,7 @@ public class AIControlMove : MonoBehaviour
                     {
                         Move(5 - c);
                         Debug.Log(holes[5 - c].GetComponent<ButtonCount>().count);
-                        break;
+                        yield break;
                     }
                     
                 }
@@ -271,7 +271,7 @@ public class AIControlMove : MonoBehaviour
                 else if (buttonCount.count == z)
                 {                    
                     Move(5 - c);
-                    break;
+                    yield break;
                 }
 
                 yield return new WaitForSeconds(0.1f);               

@@ -78,10 +78,11 @@ public class EnemyTurnController : MonoBehaviour
     public System.Collections.IEnumerator allarmaa()
     {
 	    yield return new WaitForSeconds (0.1f);
+	    bigNum = 0;
 	    for(int i=0;i<6;i++){
 		    buttonCount = holes[i].GetComponent<ButtonCount>();
 		    // Records the largest pit whose landing pit is empty and flagged isLastHole; bigNum is
-		    // never reset here, so later calls need a larger count.
+		    // reset on each call, so every call looks for its own largest.
 		    if (buttonCount.forwardCount == 0 && buttonCount.forwardButtonCount.isLastHole && buttonCount.count>bigNum) {
 			    bigNum = buttonCount.count;
 			    Allarma = true;
@@ -191,7 +192,7 @@ public class EnemyTurnController : MonoBehaviour
 	    {
 		    buttonCount= holes[i].GetComponent<ButtonCount>();
 		    if(buttonCount.count>2)
-			    lastHole = holes[i+buttonCount.count-1].GetComponent<ButtonCount>();
+			    lastHole = holes[(i+buttonCount.count-1)%holes.Length].GetComponent<ButtonCount>();
 		    if(i+buttonCount.count-1>6 && lastHole.count%2==1 && lastHole.count>biggestInt2)
 		    {
 			    lastHoleNum2=i;
@@ -298,13 +299,13 @@ public class EnemyTurnController : MonoBehaviour
 			    }
 		    }
 
-		    // A tie at 1 can call Move twice, once above and once here.
-		    if(odd==1){			    
+		    // A tie at 1 is played above, so this call never makes a second move.
+		    else if(odd==1){			    
 			    Debug.Log ("odd==1" );
 			    Move (lastHoleNum);
 		    }
 		    // When neither scan found a pit, a and c stay 0 and the store-landing pit b is played.
-		    if(a==0&&c==0){
+		    else if(a==0&&c==0){
 			    yield return new WaitForSeconds (0.1f); 
 			     Debug.Log("a==0&&c==0");
 			    Move (b);
@@ -346,8 +347,8 @@ public class EnemyTurnController : MonoBehaviour
     public void Move (int number)
     {
 	    Debug.Log (b + " " + biggestInt +" " + biggestInt2);
-	    // With no store landing and no capture found, the move is random, mirrored as 5-hole,
-	    // unless Allarma is pending.
+	    // With no store landing and no capture found, the move is random, unless Allarma is
+	    // pending.
 	    if (bBool && biggestInt == 0 && biggestInt2 == 0) {
 		    Debug.Log (b + " " + biggestInt +" " + biggestInt2+"asd");
 		    for (int i = 0; i < 1500; i++) {   
@@ -360,7 +361,7 @@ public class EnemyTurnController : MonoBehaviour
 					    ai.Hole(allarmaHole);
 					    Allarma = false;
 				    }else
-					    ai.Hole (5-hole);
+					    ai.Hole (hole);
 				    break;
 			    }
 		    }

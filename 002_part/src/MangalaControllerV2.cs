@@ -229,7 +229,7 @@ public class MangalaControllerV2 : MonoBehaviour
 				else
 				{
 					yield return new WaitForSeconds(base.GetComponent<Animation>()["Drop"].length * Time.timeScale);
-					StartCoroutine(Rule4(positions[6], lastCountCount));
+					StartCoroutine(Rule4(positions[6], counts.count));
 					lastCountCount = 0;
 					counts.count = 0;
 				}
@@ -547,15 +547,26 @@ public class MangalaControllerV2 : MonoBehaviour
 				}
 				rule4 = true;
 			}
+			if (lastHoleNumber > 19)
+			{
+				// On the second lap the hole has already taken a stone, so an even count before the
+				// move ends even.
+				if (lastCountCount % 2 == 1)
+				{
+					return;
+				}
+				rule4 = true;
+			}
 		}
 	}
 
 	/// <summary>
-	/// A last stone in the store (6) gives the player another turn; any other hole passes the turn.
+	/// A last stone in the store (6, or 19 after a lap) gives the player another turn; any other hole
+	/// passes the turn.
 	/// </summary>
 	public virtual void Rule3()
 	{
-		if (lastHoleNumber == 6)
+		if (lastHoleNumber == 6 || lastHoleNumber == 19)
 		{
 			aiSystem.playerCanPlay = true;
 			aiSystem.playersTurn = true;

@@ -11,6 +11,7 @@ public class NetworkControll : MonoBehaviour
   public Text txt;
   public int i;
   public bool connected;
+  public int joined;
 
   /// <summary>
   /// Asks the lobby at most five times, one second apart, then keeps waiting without asking again.
@@ -58,6 +59,7 @@ public class NetworkControll : MonoBehaviour
 
   public virtual void  Join(int i)
   {
+    joined = i;
     Network.Connect(hostList[i]);
     Application.LoadLevel("OnlineScene");
   }
@@ -71,7 +73,7 @@ public class NetworkControll : MonoBehaviour
   {
     Debug.Log("Server Joined");
     txt.text = txt.text + "\n" + "Server Joined";
-    txt.text = txt.text + "\n" + "Connected Players: " + hostList[0].connectedPlayers;
+    txt.text = txt.text + "\n" + "Connected Players: " + hostList[joined].connectedPlayers;
   }
 
   public virtual void  refresh()

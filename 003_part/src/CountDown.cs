@@ -24,6 +24,8 @@ public class CountDown : MonoBehaviour
 		while ((minute > 0 || second > 0))
 		{
 			
+			yield return new WaitForSeconds(1);
+
 			second--;
 				
 			if ((second < 0))
@@ -33,8 +35,6 @@ public class CountDown : MonoBehaviour
 			}
 				
 			fifi();
-				
-			yield return new WaitForSeconds(1);
 		}
 	}
 		

@@ -59,7 +59,7 @@ public class Garanti : MonoBehaviour
 
 	/// <summary>
 	/// Scans the first six holes, playing hole 5 when hole 0 holds one stone, or hole 5-i when hole
-	/// i holds i+2 stones; each step also starts an empty-hole search.
+	/// i holds i+2 stones; reaching hole 5 without a match starts the empty-hole search.
 	/// </summary>
 	public virtual IEnumerator searchLastHole (){
 		
@@ -79,7 +79,8 @@ public class Garanti : MonoBehaviour
 			}
 		
 		
-			findEmptySlot(5);
+			if(i == 5)
+				findEmptySlot(5);
 		
 			yield return new WaitForSeconds(.1f);
 		
@@ -113,7 +114,8 @@ public class Garanti : MonoBehaviour
 	
 	/// <summary>
 	/// Walks up from the empty hole a, playing 5-i on the second step when that hole holds 1 or 2,
-	/// otherwise when a hole holds exactly as many stones as the steps taken; then retries below a.
+	/// otherwise when a hole holds exactly as many stones as the steps taken; with no move made it
+	/// retries below a.
 	/// </summary>
 	public virtual IEnumerator calculate ( int a ,  GameObject go  ){
 		
@@ -134,11 +136,11 @@ public class Garanti : MonoBehaviour
 				
 						Debug.Log((5-i)+"!!!");
 				
-						break;
+						yield break;
 					}
 				}else if(buttonCount.count == z){	
 					Move(5-i);
-					break;
+					yield break;
 				}
 		
 				Debug.Log(z+" "+i);

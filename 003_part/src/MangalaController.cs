@@ -59,9 +59,9 @@ public class MangalaController : MonoBehaviour
 		else{nextPlayerText.text = "Sıra Rakipte";}
 			
 		buttonCount = holes[currentHole].gameObject.GetComponent<ButtonCount>();
-		// Reads the hole the last stone landed in, since currentHole has already moved past it;
-		// currentHole must be at least 1 here.
-		buttonCount1 = holes[currentHole-1].gameObject.GetComponent<ButtonCount>();
+		// Reads the hole the last stone landed in, since currentHole has already moved past it; at
+		// 0 that is the last hole.
+		buttonCount1 = holes[(currentHole+holes.Length-1)%holes.Length].gameObject.GetComponent<ButtonCount>();
 
 		// An empty hand ends the move; 56 is a sentinel that stops this branch from running again
 		// next frame.
@@ -167,7 +167,7 @@ public class MangalaController : MonoBehaviour
 			
 		buttonCount.count = buttonCount.count + 1;
 			
-		currentHole++;
+		currentHole = (currentHole+1)%holes.Length;
 			
 		buttonCountOnHand--;
 		
@@ -234,7 +234,7 @@ public class MangalaController : MonoBehaviour
 			
 		StartCoroutine(MoveObject (transform, transform.position , positions[currentHole].position , 0.5f));
 			
-		currentHole++;
+		currentHole = (currentHole+1)%holes.Length;
 			
 		buttonCount.count = buttonCount.count + 1;
 			
@@ -253,13 +253,13 @@ public class MangalaController : MonoBehaviour
 		
 		var script1  = holes[i].gameObject.GetComponent<ButtonCount>();
 		
-		buttonCountOnHand = script1.count;
-		
 		if(script1.count > 0){
+		
+			buttonCountOnHand = script1.count;
 		
 			if(buttonCountOnHand > 1 ){
 
-				lastHole = holes[script1.count-1];
+				lastHole = holes[(i+script1.count-1)%holes.Length];
 
 				script1.count = 0;
 				
@@ -275,7 +275,7 @@ public class MangalaController : MonoBehaviour
 			
 			if(buttonCountOnHand == 1){
 
-				lastHole = holes[script1.count];
+				lastHole = holes[i+1];
 
 				buttonCountOnHand = 2;
 				
