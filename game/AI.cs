@@ -154,7 +154,6 @@ public class AI : MonoBehaviour {
 		// The pit is emptied before the loop re-adds one stone to it. For a count of 4 this leaves
 		// 1 here and sows 3 forward.
 		counts.count = 0;
-		Vector3 startingPos = transform.position; 
 		while (totalButtonNumber > 0) {
 
 			counts = holeButtons [holeNumber].GetComponent<ButtonCount> ();
@@ -463,7 +462,7 @@ public class AI : MonoBehaviour {
 				rule2istisna = false;
 			}
 
-			int i = new int();
+			int i;
 			// When the last pit sits between 13 and 18, an empty opposite pit also passes the
 			// capture test below.
 			if (counts.lastHoleObject > 12 && counts.lastHoleObject < 19) {

@@ -220,13 +220,11 @@ public class AIControlMove : MonoBehaviour
             bol++;
 
             buttonCount = holes[b].GetComponent<ButtonCount>();
-            // Reads the same component as buttonCount; both names refer to one ButtonCount.
-            ButtonCount buttonCountForward = holes[b].GetComponent<ButtonCount>();
 
             if (buttonCount.count == 0)
             {
                   canMove = true;
-                if (buttonCountForward.forwardCount > 0)
+                if (buttonCount.forwardCount > 0)
                 {
                     StartCoroutine(calculate(b));
                     break;
@@ -254,7 +252,6 @@ public class AIControlMove : MonoBehaviour
             for (int c = a; c < 6; c++)
             {
                 buttonCount = holes[c].GetComponent<ButtonCount>();
-                ButtonCount buttonCountForward = holes[a].GetComponent<ButtonCount>();
                 z++;
                 
                 if (z == 2)

@@ -140,8 +140,6 @@ public class AISystem : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        Component hn = this.gameObject.GetComponent("SetHoleNumber");
-        
         if (Input.GetKeyDown(KeyCode.Escape))                    
         {
             if (Application.loadedLevelName == "OnlineScene")

@@ -22,8 +22,6 @@ public class Entrance : MonoBehaviour
 		
 	public virtual void  Update ()
 	{
-		var a = true;
-		
 		// Clamps alpha to 255 before the byte cast, since steps of 2 could otherwise pass 255 and
 		// wrap around.
 		if (opacity>=250) {
@@ -35,7 +33,7 @@ public class Entrance : MonoBehaviour
 			opacity+=2;
 
 			// Fades the overlay to black only while it is active, which Move enables.
-			if(image.gameObject.activeSelf == a)
+			if(image.gameObject.activeSelf)
 		image.color = new Color32(0, 0, 0, (byte) (opacity));
 		}
 

@@ -79,7 +79,7 @@ public class MangalaControllerV2 : MonoBehaviour
 	{
 		if (_isOnline)
 		{
-			ntworkView = (NetworkView)gameController.GetComponent("NetworkView");
+			ntworkView = gameController.GetComponent<NetworkView>();
 		}
 		startPosition = base.transform.position;
 		blocker.SetActive(false);
@@ -101,7 +101,6 @@ public class MangalaControllerV2 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The hand counts as resting only at z <= -3.2.
 		if (!(base.transform.position.z <= -3.2f))
 		{
@@ -139,7 +138,7 @@ public class MangalaControllerV2 : MonoBehaviour
 		{
 			// Fades from 255 by 1.5 per frame, about 170 frames, then the image is hidden.
 			opacity -= 1.5f;
-			if (image.gameObject.activeSelf == flag)
+			if (image.gameObject.activeSelf)
 			{
 				image.color = new Color32(0, 0, 0, (byte)opacity);
 			}
@@ -183,7 +182,6 @@ public class MangalaControllerV2 : MonoBehaviour
 	{
 		counts = holeButtons[holeNumber].GetComponent<ButtonCount>();
 		counts.count = 0;
-		Vector3 startingPos = base.transform.position;
 		while (totalButtonNumber > 0)
 		{
 			counts = holeButtons[holeNumber].GetComponent<ButtonCount>();
@@ -373,9 +371,8 @@ public class MangalaControllerV2 : MonoBehaviour
 
 	public virtual void Hole(int currentHoleNumber)
 	{
-		bool flag = true;
 		counts = holeButtons[currentHoleNumber].GetComponent<ButtonCount>();
-		if (!(counts.count <= 0) && !blocker.activeSelf && aiSystem.playersTurn == flag && aiSystem.playerCanPlay)
+		if (!(counts.count <= 0) && !blocker.activeSelf && aiSystem.playersTurn && aiSystem.playerCanPlay)
 		{
 			if (_isOnline)
 			{

@@ -26,7 +26,6 @@ public class Spawner : MonoBehaviour{
 	/// New balls take the spawner object's rotation, not this object's.
 	/// </summary>
 	public  void Spawn () {
-		 Transform ball = null;		
-		 ball = Instantiate<Transform>(ballPrefab, thePosition, spawner.transform.rotation);
+		 Instantiate(ballPrefab, thePosition, spawner.transform.rotation);
 	}
 }

@@ -73,8 +73,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
-
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(o => o.tag == tag && o.activeInHierarchy);
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.FindAll(o => o.tag == tag && o.activeInHierarchy).ToArray();
@@ -88,8 +86,6 @@ namespace UnityEngine
 		internal override bool destroyed => gameObject.destroyed;
 
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component
