@@ -462,19 +462,19 @@ public class AI : MonoBehaviour {
 				rule2istisna = false;
 			}
 
-			int i;
+			int threshold;
 			// When the last pit sits between 13 and 18, an empty opposite pit also passes the
 			// capture test below.
 			if (counts.lastHoleObject > 12 && counts.lastHoleObject < 19) {
-				i = -1;
+				threshold = -1;
 			} else { 
-				i = 0;
+				threshold = 0;
 			}
 
 			// A capture needs the landing pit to have been empty and the opposite pit to be in the
 			// player's row 7 to 12.
 			if (lastCountCount == 0) {
-				if (!rule2istisna && forwardHoleCount > i) {
+				if (!rule2istisna && forwardHoleCount > threshold) {
 					if (forwardHole == 7 || forwardHole == 8 || forwardHole == 9 || forwardHole == 10 || forwardHole == 11 || forwardHole == 12) {
 						rule2 = true;
 					}

@@ -82,12 +82,12 @@ public class AIControlMove : MonoBehaviour
         else if (hard == false)
             manuel = false;
 
-        // enemyCanPlay is cleared right after scheduling, so one turn schedules b only once until
-        // something sets it true again.
+        // enemyCanPlay is cleared right after scheduling, so one turn schedules PlayByDifficulty
+        // only once until something sets it true again.
         if (playersTurn == false && blocker.activeSelf == false && enemyCanPlay == true &&
              manuel == false)
         {
-            Invoke("b", 0.1f);
+            Invoke("PlayByDifficulty", 0.1f);
             enemyCanPlay = false;
         }
     }
@@ -131,7 +131,7 @@ public class AIControlMove : MonoBehaviour
         StartCoroutine(frontHoleRule());
     }
 
-    void b()
+    void PlayByDifficulty()
     {
         if (easy == true)
             RandomPlay();

@@ -31,7 +31,7 @@ public class Clock : MonoBehaviour{
 				clock = 0;
 				dak ++;
 			}
-			fifi ();
+			UpdateClockText ();
 			yield return new WaitForSeconds (1);
 		}
 	}
@@ -39,7 +39,7 @@ public class Clock : MonoBehaviour{
 	/// <summary>
 	/// Pads each part to two digits, so 5 minutes 7 seconds shows "05:07".
 	/// </summary>
-	public  void fifi () {
+	public  void UpdateClockText () {
 		if (dak < 10)
 			daki = "0" + dak;
 		else

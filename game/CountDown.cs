@@ -34,7 +34,7 @@ public class CountDown : MonoBehaviour
 				minute--;
 			}
 				
-			fifi();
+			UpdateClockText();
 		}
 	}
 		
@@ -52,7 +52,7 @@ public class CountDown : MonoBehaviour
 	/// <summary>
 	/// Pads each part to two digits, e.g. 5 minutes 7 seconds shows "05:07".
 	/// </summary>
-	public virtual void  fifi (){
+	public virtual void  UpdateClockText (){
 			
 		if ((minute < 10)){
 				

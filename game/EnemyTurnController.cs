@@ -28,9 +28,9 @@ public class EnemyTurnController : MonoBehaviour
     int lastHoleNum;
     int lastHoleNum2;
     int lastHoleCheck;
-    int a;
-    int b;
-    int c;
+    int bestHole;
+    int storeHole;
+    int otherHole;
     int oddOrZero;
     int oddOrZero2;
     bool emptySlot;
@@ -91,19 +91,19 @@ public class EnemyTurnController : MonoBehaviour
 		    // This inner scan over pits 7..12 repeats for each outer i; it only sets isLastHole
 		    // flags and never clears them.
 		    for(int y=7;y<13;y++){
-			    ButtonCount bbuttonCount = holes[y].GetComponent<ButtonCount>();
-			    ButtonCount sbuttonCount = null;
+			    ButtonCount playersHole = holes[y].GetComponent<ButtonCount>();
+			    ButtonCount landingHole = null;
 
-			    if(bbuttonCount.count>2&&y+bbuttonCount.count-1<13){
-				    sbuttonCount = holes[y+bbuttonCount.count-1].GetComponent<ButtonCount>();
-				    if(sbuttonCount.count==0)
-					    sbuttonCount.isLastHole = true;
+			    if(playersHole.count>2&&y+playersHole.count-1<13){
+				    landingHole = holes[y+playersHole.count-1].GetComponent<ButtonCount>();
+				    if(landingHole.count==0)
+					    landingHole.isLastHole = true;
 			    }
-			    if(bbuttonCount.count==1 || bbuttonCount.count==2){
+			    if(playersHole.count==1 || playersHole.count==2){
 				    if(y+1<13){
-					    sbuttonCount = holes[y+1].GetComponent<ButtonCount>();
-					    if(sbuttonCount.count==0){
-						    sbuttonCount.isLastHole=true;
+					    landingHole = holes[y+1].GetComponent<ButtonCount>();
+					    if(landingHole.count==0){
+						    landingHole.isLastHole=true;
 
 					    }
 				    }
@@ -174,7 +174,7 @@ public class EnemyTurnController : MonoBehaviour
         {
 		StartCoroutine (allarmaa ());
 		    // oddHole chains into CheckLastHole and then CheckBest, which waits 0.1 s, so
-		    // lastHoleChecker sets b and bBool before Move runs.
+		    // lastHoleChecker sets storeHole and bBool before Move runs.
 		    oddHole ();
 		    lastHoleChecker ();
 		    aim.enemyCanPlay = false;		    
@@ -243,9 +243,9 @@ public class EnemyTurnController : MonoBehaviour
 
     public System.Collections.IEnumerator CheckBest()
     {
-	    a = 0;
-	    b = 0;
-	    c= 0;
+	    bestHole = 0;
+	    storeHole = 0;
+	    otherHole= 0;
 	    oddOrZero = 0;
 	    oddOrZero2 = 0;
 
@@ -253,22 +253,22 @@ public class EnemyTurnController : MonoBehaviour
 	    // the score is at least 1.
 	    if(odd > zeroHole)
 	    {
-		    a = lastHoleNum2;
-		    c= lastHoleNum;
+		    bestHole = lastHoleNum2;
+		    otherHole= lastHoleNum;
 		    oddOrZero = odd;
 		    oddOrZero2 = zeroHole;
 		    yield return new WaitForSeconds (0.1f); 
-		    Move (a);
+		    Move (bestHole);
 	    }
 
 
 	    if(odd<zeroHole){	        
-		    a = lastHoleNum;
-		    c= lastHoleNum2;
+		    bestHole = lastHoleNum;
+		    otherHole= lastHoleNum2;
 		    oddOrZero = zeroHole;
 		    oddOrZero2 = odd;
 		    yield return new WaitForSeconds (0.1f); 
-		    Move (a);
+		    Move (bestHole);
 	    }
 
 	    if(odd == zeroHole)
@@ -279,23 +279,23 @@ public class EnemyTurnController : MonoBehaviour
 			    
 			    if(lastHoleNum>lastHoleNum2)
 			    {
-				    a = lastHoleNum;
-				    c= lastHoleNum2;
+				    bestHole = lastHoleNum;
+				    otherHole= lastHoleNum2;
 				    oddOrZero = zeroHole;
 				    oddOrZero2= odd;
 				    yield return new WaitForSeconds (0.1f); 
 				     Debug.Log("lastHoleNum>lastHoleNum2");
-				    Move (a);
+				    Move (bestHole);
 			    }
 			    else
 			    {             
-				    a = lastHoleNum2;
-				    c= lastHoleNum;
+				    bestHole = lastHoleNum2;
+				    otherHole= lastHoleNum;
 				    oddOrZero = odd;
 				    oddOrZero2= zeroHole;
 				    yield return new WaitForSeconds (0.1f); 
 				    Debug.Log("lastHoleNum<lastHoleNum2");
-				    Move (a);
+				    Move (bestHole);
 			    }
 		    }
 
@@ -304,11 +304,12 @@ public class EnemyTurnController : MonoBehaviour
 			    Debug.Log ("odd==1" );
 			    Move (lastHoleNum);
 		    }
-		    // When neither scan found a pit, a and c stay 0 and the store-landing pit b is played.
-		    else if(a==0&&c==0){
+		    // When neither scan found a pit, bestHole and otherHole stay 0 and the store-landing
+		    // pit, storeHole, is played.
+		    else if(bestHole==0&&otherHole==0){
 			    yield return new WaitForSeconds (0.1f); 
-			     Debug.Log("a==0&&c==0");
-			    Move (b);
+			     Debug.Log("bestHole==0&&otherHole==0");
+			    Move (storeHole);
 		    }
 	    }        
     }
@@ -322,7 +323,7 @@ public class EnemyTurnController : MonoBehaviour
 		    buttonCount = holes [i].GetComponent<ButtonCount> ();
 		    if(buttonCount.count>2){
 			    if(i+buttonCount.count-1==6){
-				    b = i;
+				    storeHole = i;
 				    bBool=false;
 				    break;
 			    }
@@ -333,7 +334,7 @@ public class EnemyTurnController : MonoBehaviour
 
 		    if(buttonCount.count==1 || buttonCount.count==2){
 			    if(i+1==6){
-				    b = i;
+				    storeHole = i;
 				    bBool=false;
 			    		    break;
 			    }
@@ -346,11 +347,11 @@ public class EnemyTurnController : MonoBehaviour
     }
     public void Move (int number)
     {
-	    Debug.Log (b + " " + biggestInt +" " + biggestInt2);
+	    Debug.Log (storeHole + " " + biggestInt +" " + biggestInt2);
 	    // With no store landing and no capture found, the move is random, unless Allarma is
 	    // pending.
 	    if (bBool && biggestInt == 0 && biggestInt2 == 0) {
-		    Debug.Log (b + " " + biggestInt +" " + biggestInt2+"asd");
+		    Debug.Log (storeHole + " " + biggestInt +" " + biggestInt2+"asd");
 		    for (int i = 0; i < 1500; i++) {   
 			    int hole = UnityEngine.Random.Range (0, 6);
 			    buttonCount = holes [hole].GetComponent<ButtonCount> ();
@@ -365,21 +366,21 @@ public class EnemyTurnController : MonoBehaviour
 				    break;
 			    }
 		    }
-	    } else if (b > a) {
-		    if (b > c) {
-			    ai.Hole (b);
+	    } else if (storeHole > bestHole) {
+		    if (storeHole > otherHole) {
+			    ai.Hole (storeHole);
 		    } else {
 			    if (bBool) {
 				    if (oddOrZero2 >= 1) {
-					    ai.Hole (c);
+					    ai.Hole (otherHole);
 				    } else {
-					    ai.Hole (b);
+					    ai.Hole (storeHole);
 				    }
 			    } else {
 				    if (oddOrZero2 > 1) {
-					    ai.Hole (c);
+					    ai.Hole (otherHole);
 				    } else {
-					    ai.Hole (b);
+					    ai.Hole (storeHole);
 				    }
 			    }
 		    }
@@ -388,13 +389,13 @@ public class EnemyTurnController : MonoBehaviour
 			    if (oddOrZero >= 1) {
 				    ai.Hole (number);
 			    } else {
-				    ai.Hole (b);
+				    ai.Hole (storeHole);
 			    }
 		    } else {
 			    if (oddOrZero > 1) {
 				    ai.Hole (number);
 			    } else {
-				    ai.Hole (b);
+				    ai.Hole (storeHole);
 			    }
 		    }
 	    }

@@ -209,11 +209,11 @@ public class MangalaController : MonoBehaviour
 
 	public virtual void  LastBullet1 (){
 		
-		var baba = holes[a].gameObject.GetComponent<ButtonCount>();
+		var facingHole = holes[a].gameObject.GetComponent<ButtonCount>();
 		
-		onhand = baba.count;
+		onhand = facingHole.count;
 
-		baba.count = 0;
+		facingHole.count = 0;
 		
 		StartCoroutine(MoveObject (transform, transform.position , positions[a].position , 0.5f));
 		
@@ -251,17 +251,17 @@ public class MangalaController : MonoBehaviour
 		
 		currentHole = i;
 		
-		var script1  = holes[i].gameObject.GetComponent<ButtonCount>();
+		var pickedHole  = holes[i].gameObject.GetComponent<ButtonCount>();
 		
-		if(script1.count > 0){
+		if(pickedHole.count > 0){
 		
-			buttonCountOnHand = script1.count;
+			buttonCountOnHand = pickedHole.count;
 		
 			if(buttonCountOnHand > 1 ){
 
-				lastHole = holes[(i+script1.count-1)%holes.Length];
+				lastHole = holes[(i+pickedHole.count-1)%holes.Length];
 
-				script1.count = 0;
+				pickedHole.count = 0;
 				
 				GetComponent<Animation>().CrossFade("Take");
 
@@ -279,7 +279,7 @@ public class MangalaController : MonoBehaviour
 
 				buttonCountOnHand = 2;
 				
-				script1 .count = -1;
+				pickedHole .count = -1;
 				
 				InvokeRepeating("LastMove", 0, waitTime);		
 			}

@@ -517,11 +517,11 @@ public class MangalaControllerV2 : MonoBehaviour
 				forwardHoleCount = buttonCount.count;
 				rule2istisna = false;
 			}
-			int num;
+			int threshold;
 			// When lastHoleObject is in 13..18, the threshold is -1, so an empty opposite hole
 			// still counts as a capture.
-			num = ((!(counts.lastHoleObject > 12) || !(counts.lastHoleObject < 19)) ? 0 : (-1));
-			if (lastCountCount == 0 && !rule2istisna && forwardHoleCount > num)
+			threshold = ((!(counts.lastHoleObject > 12) || !(counts.lastHoleObject < 19)) ? 0 : (-1));
+			if (lastCountCount == 0 && !rule2istisna && forwardHoleCount > threshold)
 			{
 				// Capture only when the opposite hole is 7..12, i.e. the last stone landed in an
 				// empty hole at 0..5 or 13..18.

@@ -41,7 +41,7 @@ public class NetworkControll : MonoBehaviour
       hostList = MasterServer.PollHostList();
   }
 
-  public virtual void  start()
+  public virtual void  CreateServer()
   {
     bool useNat = !Network.HavePublicAddress();
     Network.InitializeSecurity();
@@ -97,10 +97,10 @@ public class NetworkControll : MonoBehaviour
           }
         }
         if (connected == false)
-          start();
+          CreateServer();
       }
       else
-        start();
+        CreateServer();
     }
   }
 

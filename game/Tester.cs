@@ -10,8 +10,8 @@ public class Tester : MonoBehaviour{
         if (Input.GetKeyDown(KeyCode.Q))
         {
             // Range's integer upper bound is exclusive, so this picks 0 to 5.
-            int say = UnityEngine.Random.Range(0, 6);
-            ctrl.Hole(say); 
+            int hole = UnityEngine.Random.Range(0, 6);
+            ctrl.Hole(hole); 
         }
     }
 	
