@@ -232,7 +232,7 @@ namespace UnityEngine.SceneManagement
 		internal static string pending;
 		internal static string current = "";
 
-		// The build order: a scene's number is its place in this list; a null builder is a scene not built yet.
+		// The build order: a scene's number is its place in this list.
 		public static void Add(string name, Action build) => scenes.Add((name, build));
 
 		public static void LoadScene(int index) => pending = index < scenes.Count ? scenes[index].name : "#" + index;
